@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+using ChartboostSDK;
+public class ChartboostIntersitial : MonoBehaviour {
+
+    void Start()
+    {
+        showcahrt();
+    }
+
+    void Update()
+    {
+   
+    }
+    public IEnumerator ShowChartBoost()
+    {
+        // The delay comes before every ad, including the first.
+        yield return new WaitForSeconds(10);
+        Chartboost.showInterstitial(CBLocation.Default);
+        // Starts the next round, so the ad repeats every ten seconds.
+        showcahrt();
+    }
+    public void showcahrt()
+    {
+        StartCoroutine(ShowChartBoost());
+    }
+
+}

@@ -1,0 +1,145 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.SocialPlatforms;
+
+/// <summary>
+/// Drives the request loop: Wait picks a random need, shows its item panel and arrow, and a correct
+/// drop reported through checker ends the request and schedules the next.
+/// </summary>
+public class GameControllercomp : MonoBehaviour
+{
+    public int id;
+    public static bool arrived;
+    public static bool[] checker;
+    public static GameObject victim;
+    public Sprite[] pamper;
+    public GameObject[] all;
+    public GameObject[] allbig;
+    public GameObject[] arrows;
+    public GameObject popbg;
+    int manager;
+    public static bool ordercompleted;
+    void Start()
+    {
+        arrived = false;
+        // The first request appears two seconds after load. checker length follows the scene
+        // index, so scenes 2 to 5 give lengths 1 to 4 and any other scene leaves it unset.
+        StartCoroutine(Wait(2)); if (Application.loadedLevel == 2)
+        {
+            checker = new bool[1];
+        }
+        else if (Application.loadedLevel == 3)
+        {
+            checker = new bool[2];
+        }
+        else if (Application.loadedLevel == 4)
+        {
+            checker = new bool[3];
+        }
+        else if (Application.loadedLevel == 5)
+        {
+            checker = new bool[4];
+        }
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        // checker is shared and static; each drop zone writes its own id slot, and this instance
+        // only reacts to the slot matching its id.
+        if (checker[id])
+        {
+            print("Correct one " + victim.tag + " manager " + manager);
+            arrived = true;
+            // Cleared at once so the same drop is handled in only one frame.
+            checker[id] = false;
+            LevelController.isHearted = true;
+            ordercompleted = true;
+            print("ordercompleted = true");
+            arrows[manager].SetActive(false);
+            // Each branch needs both the dragged tag and the current request; a matching tag
+            // dropped while a different need is shown hides the arrow and sets the flags, but
+            // starts no animation and schedules no next request.
+            if (victim.tag == "pamper" && manager == 0)
+            {
+                // Range(1, 3) yields 1 or 2, so pamper[0] is never picked here.
+                int pn = UnityEngine.Random.Range(1, 3);
+                allbig[0].GetComponent<Image>().sprite = pamper[pn];
+                allbig[0].GetComponent<Image>().enabled = true;
+                // Range(5, 8) yields 5, 6 or 7 seconds before the next request.
+                int n = UnityEngine.Random.Range(5, 8);
+                print("pamper");
+                all[manager].SetActive(false);
+                popbg.GetComponent<Animator>().SetBool("boloon", true);
+                StartCoroutine(Wait(n));
+            }
+            else if (victim.tag == "feeder" && manager == 1)
+            {
+                print("feeder");
+                StartCoroutine(feeding());
+                all[manager].SetActive(false);
+                popbg.GetComponent<Animator>().SetBool("boloon", true);
+            }
+            else if (victim.tag == "kidko" && manager == 2)
+            {
+                StartCoroutine(kidko());
+                print("kidko");
+                all[manager].SetActive(false);
+                popbg.GetComponent<Animator>().SetBool("boloon", true);
+            }
+            else if (victim.tag == "powder" && manager == 3)
+            {
+                StartCoroutine(powder());
+                print("powder");
+                all[manager].SetActive(false);
+                popbg.GetComponent<Animator>().SetBool("boloon", true);
+            }
+        }
+    }
+
+    IEnumerator powder()
+    {
+        allbig[3].GetComponent<Image>().enabled = true;
+        yield return new WaitForSeconds(2);
+        allbig[3].GetComponent<Image>().enabled = false;
+        int n = UnityEngine.Random.Range(5, 8);
+        StartCoroutine(Wait(n));
+    }
+
+    IEnumerator Wait(int x)
+    {
+        yield return new WaitForSeconds(x);
+        // Range(0, 4) yields 0 to 3, matching the four needs.
+        manager = UnityEngine.Random.Range(0, 4);
+        print(manager);
+        ordercompleted = false;
+        print("ordercompleted = false");
+        all[manager].SetActive(true);
+        popbg.GetComponent<Animator>().SetBool("boloon", false);
+        if (manager == 0)
+        {
+
+            // Hides the diaper image left shown by the last diaper change.
+            allbig[0].GetComponent<Image>().enabled = false;
+        }
+        arrows[manager].SetActive(true);
+    }
+    IEnumerator feeding()
+    {
+        allbig[1].GetComponent<Image>().enabled = true;
+        yield return new WaitForSeconds(3);
+        allbig[1].GetComponent<Image>().enabled = false;
+        int n = UnityEngine.Random.Range(5, 8);
+        StartCoroutine(Wait(n));
+    }
+    IEnumerator kidko()
+    {
+        allbig[2].GetComponent<Image>().enabled = true;
+        yield return new WaitForSeconds(8);
+        allbig[2].GetComponent<Image>().enabled = false;
+        int n = UnityEngine.Random.Range(5, 8);
+        StartCoroutine(Wait(n));
+    }
+}
