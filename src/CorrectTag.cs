@@ -1,0 +1,7 @@
+public enum CorrectTag
+{
+    pamper,
+    feeder,
+    kidko,
+    powder
+}
