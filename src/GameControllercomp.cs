@@ -55,13 +55,14 @@ public class GameControllercomp : MonoBehaviour
             arrived = true;
             // Cleared at once so the same drop is handled in only one frame.
             checker[id] = false;
+            if (victim.tag != "" + (CorrectTag)manager || !all[manager].activeSelf)
+            {
+                return;
+            }
             LevelController.isHearted = true;
             ordercompleted = true;
             print("ordercompleted = true");
             arrows[manager].SetActive(false);
-            // Each branch needs both the dragged tag and the current request; a matching tag
-            // dropped while a different need is shown hides the arrow and sets the flags, but
-            // starts no animation and schedules no next request.
             if (victim.tag == "pamper" && manager == 0)
             {
                 // Range(1, 3) yields 1 or 2, so pamper[0] is never picked here.

@@ -22,6 +22,8 @@ public class JobTests
         int need = Array.FindIndex(baby.all, panel => panel.activeSelf);
         Assert.True(baby.arrows[need].activeSelf);
         Assert.False(baby.popbg.GetComponent<Animator>().GetBool("boloon"));
+        Play.Command("drag " + (CorrectTag)(3 - need) + " 0");
+        Assert.True(baby.arrows[need].activeSelf);
         Play.Command("drag " + (CorrectTag)need + " 0");
         Image care = baby.allbig[need].GetComponent<Image>();
         Assert.False(baby.all[need].activeSelf || baby.arrows[need].activeSelf);
@@ -82,11 +84,12 @@ public class JobTests
         Assert.Same(level.levels[0], badge.sprite);
         for (int drop = 0; drop < 4; drop++)
         {
-            Play.Command("drag pamper 0");
+            Play.Command("wait 15");
+            string right = "drag " + (CorrectTag)Array.FindIndex(Play.babies[0].GetComponent<GameControllercomp>().all, panel => panel.activeSelf) + " 0";
+            Play.Command(right);
+            Play.Command(right);
+            Assert.Equal(drop < 3 ? "19" : "20", level.text.text);
         }
-        Assert.Equal("19", level.text.text);
-        Play.Command("wait 0.1");
-        Assert.Equal("20", level.text.text);
         Assert.True(level.heart.activeSelf && level.levelcomplete.activeSelf);
         Assert.Same(level.levels[1], badge.sprite);
         Play.Command("wait 1");
