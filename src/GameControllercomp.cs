@@ -20,7 +20,7 @@ public class GameControllercomp : MonoBehaviour
     public GameObject[] allbig;
     public GameObject[] arrows;
     public GameObject popbg;
-    int manager;
+    int need;
     public static bool ordercompleted;
     void Start()
     {
@@ -51,19 +51,19 @@ public class GameControllercomp : MonoBehaviour
         // only reacts to the slot matching its id.
         if (checker[id])
         {
-            print("Correct one " + victim.tag + " manager " + manager);
+            print("Correct one " + victim.tag + " need " + need);
             arrived = true;
             // Cleared at once so the same drop is handled in only one frame.
             checker[id] = false;
-            if (victim.tag != "" + (CorrectTag)manager || !all[manager].activeSelf)
+            if (victim.tag != "" + (CorrectTag)need || !all[need].activeSelf)
             {
                 return;
             }
             LevelController.isHearted = true;
             ordercompleted = true;
             print("ordercompleted = true");
-            arrows[manager].SetActive(false);
-            if (victim.tag == "pamper" && manager == 0)
+            arrows[need].SetActive(false);
+            if (victim.tag == "pamper" && need == 0)
             {
                 // Range(1, 3) yields 1 or 2, so pamper[0] is never picked here.
                 int pn = UnityEngine.Random.Range(1, 3);
@@ -72,29 +72,29 @@ public class GameControllercomp : MonoBehaviour
                 // Range(5, 8) yields 5, 6 or 7 seconds before the next request.
                 int n = UnityEngine.Random.Range(5, 8);
                 print("pamper");
-                all[manager].SetActive(false);
+                all[need].SetActive(false);
                 popbg.GetComponent<Animator>().SetBool("boloon", true);
                 StartCoroutine(Wait(n));
             }
-            else if (victim.tag == "feeder" && manager == 1)
+            else if (victim.tag == "feeder" && need == 1)
             {
                 print("feeder");
                 StartCoroutine(feeding());
-                all[manager].SetActive(false);
+                all[need].SetActive(false);
                 popbg.GetComponent<Animator>().SetBool("boloon", true);
             }
-            else if (victim.tag == "kidko" && manager == 2)
+            else if (victim.tag == "kidko" && need == 2)
             {
                 StartCoroutine(kidko());
                 print("kidko");
-                all[manager].SetActive(false);
+                all[need].SetActive(false);
                 popbg.GetComponent<Animator>().SetBool("boloon", true);
             }
-            else if (victim.tag == "powder" && manager == 3)
+            else if (victim.tag == "powder" && need == 3)
             {
                 StartCoroutine(powder());
                 print("powder");
-                all[manager].SetActive(false);
+                all[need].SetActive(false);
                 popbg.GetComponent<Animator>().SetBool("boloon", true);
             }
         }
@@ -113,19 +113,19 @@ public class GameControllercomp : MonoBehaviour
     {
         yield return new WaitForSeconds(x);
         // Range(0, 4) yields 0 to 3, matching the four needs.
-        manager = UnityEngine.Random.Range(0, 4);
-        print(manager);
+        need = UnityEngine.Random.Range(0, 4);
+        print(need);
         ordercompleted = false;
         print("ordercompleted = false");
-        all[manager].SetActive(true);
+        all[need].SetActive(true);
         popbg.GetComponent<Animator>().SetBool("boloon", false);
-        if (manager == 0)
+        if (need == 0)
         {
 
             // Hides the diaper image left shown by the last diaper change.
             allbig[0].GetComponent<Image>().enabled = false;
         }
-        arrows[manager].SetActive(true);
+        arrows[need].SetActive(true);
     }
     IEnumerator feeding()
     {
