@@ -66,15 +66,13 @@ public class GameControllercomp : MonoBehaviour
             if (victim.tag == "pamper" && need == 0)
             {
                 // Range(1, 3) yields 1 or 2, so pamper[0] is never picked here.
-                int pn = UnityEngine.Random.Range(1, 3);
-                allbig[0].GetComponent<Image>().sprite = pamper[pn];
+                allbig[0].GetComponent<Image>().sprite = pamper[UnityEngine.Random.Range(1, 3)];
                 allbig[0].GetComponent<Image>().enabled = true;
-                // Range(5, 8) yields 5, 6 or 7 seconds before the next request.
-                int n = UnityEngine.Random.Range(5, 8);
                 print("pamper");
                 all[need].SetActive(false);
                 popbg.GetComponent<Animator>().SetBool("boloon", true);
-                StartCoroutine(Wait(n));
+                // Range(5, 8) yields 5, 6 or 7 seconds before the next request.
+                StartCoroutine(Wait(UnityEngine.Random.Range(5, 8)));
             }
             else if (victim.tag == "feeder" && need == 1)
             {
@@ -105,8 +103,7 @@ public class GameControllercomp : MonoBehaviour
         allbig[3].GetComponent<Image>().enabled = true;
         yield return new WaitForSeconds(2);
         allbig[3].GetComponent<Image>().enabled = false;
-        int n = UnityEngine.Random.Range(5, 8);
-        StartCoroutine(Wait(n));
+        StartCoroutine(Wait(UnityEngine.Random.Range(5, 8)));
     }
 
     IEnumerator Wait(int x)
@@ -132,15 +129,13 @@ public class GameControllercomp : MonoBehaviour
         allbig[1].GetComponent<Image>().enabled = true;
         yield return new WaitForSeconds(3);
         allbig[1].GetComponent<Image>().enabled = false;
-        int n = UnityEngine.Random.Range(5, 8);
-        StartCoroutine(Wait(n));
+        StartCoroutine(Wait(UnityEngine.Random.Range(5, 8)));
     }
     IEnumerator kidko()
     {
         allbig[2].GetComponent<Image>().enabled = true;
         yield return new WaitForSeconds(8);
         allbig[2].GetComponent<Image>().enabled = false;
-        int n = UnityEngine.Random.Range(5, 8);
-        StartCoroutine(Wait(n));
+        StartCoroutine(Wait(UnityEngine.Random.Range(5, 8)));
     }
 }
