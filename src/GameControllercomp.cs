@@ -14,7 +14,7 @@ public class GameControllercomp : MonoBehaviour
     public int id;
     public static bool arrived;
     public static bool[] checker;
-    public static GameObject victim;
+    public static GameObject dropped;
     public Sprite[] pamper;
     public GameObject[] all;
     public GameObject[] allbig;
@@ -51,11 +51,11 @@ public class GameControllercomp : MonoBehaviour
         // only reacts to the slot matching its id.
         if (checker[id])
         {
-            print("Correct one " + victim.tag + " need " + need);
+            print("Correct one " + dropped.tag + " need " + need);
             arrived = true;
             // Cleared at once so the same drop is handled in only one frame.
             checker[id] = false;
-            if (victim.tag != "" + (CorrectTag)need || !all[need].activeSelf)
+            if (dropped.tag != "" + (CorrectTag)need || !all[need].activeSelf)
             {
                 return;
             }
@@ -63,7 +63,7 @@ public class GameControllercomp : MonoBehaviour
             ordercompleted = true;
             print("ordercompleted = true");
             arrows[need].SetActive(false);
-            if (victim.tag == "pamper" && need == 0)
+            if (dropped.tag == "pamper" && need == 0)
             {
                 // Range(1, 3) yields 1 or 2, so pamper[0] is never picked here.
                 allbig[0].GetComponent<Image>().sprite = pamper[UnityEngine.Random.Range(1, 3)];
@@ -74,21 +74,21 @@ public class GameControllercomp : MonoBehaviour
                 // Range(5, 8) yields 5, 6 or 7 seconds before the next request.
                 StartCoroutine(Wait(UnityEngine.Random.Range(5, 8)));
             }
-            else if (victim.tag == "feeder" && need == 1)
+            else if (dropped.tag == "feeder" && need == 1)
             {
                 print("feeder");
                 StartCoroutine(feeding());
                 all[need].SetActive(false);
                 popbg.GetComponent<Animator>().SetBool("boloon", true);
             }
-            else if (victim.tag == "kidko" && need == 2)
+            else if (dropped.tag == "kidko" && need == 2)
             {
                 StartCoroutine(kidko());
                 print("kidko");
                 all[need].SetActive(false);
                 popbg.GetComponent<Animator>().SetBool("boloon", true);
             }
-            else if (victim.tag == "powder" && need == 3)
+            else if (dropped.tag == "powder" && need == 3)
             {
                 StartCoroutine(powder());
                 print("powder");

@@ -30,7 +30,7 @@ public class ItemHoldComp : MonoBehaviour, IDropHandler
         if (!item && DragHandler.itemBeingDragged.tag == ("" + correctTag))
         {
             GameControllercomp.checker[id] = true;
-            GameControllercomp.victim = DragHandler.itemBeingDragged;
+            GameControllercomp.dropped = DragHandler.itemBeingDragged;
             print("now in if");
 
         }
