@@ -5,7 +5,7 @@ public class ChartboostIntersitial : MonoBehaviour {
 
     void Start()
     {
-        showcahrt();
+        showChart();
     }
 
     void Update()
@@ -18,9 +18,9 @@ public class ChartboostIntersitial : MonoBehaviour {
         yield return new WaitForSeconds(10);
         Chartboost.showInterstitial(CBLocation.Default);
         // Starts the next round, so the ad repeats every ten seconds.
-        showcahrt();
+        showChart();
     }
-    public void showcahrt()
+    public void showChart()
     {
         StartCoroutine(ShowChartBoost());
     }
