@@ -11,7 +11,7 @@ public class LevelController : MonoBehaviour
     public GameObject level;
     public GameObject levelcomplete;
     private int heartCounter;
-    private int herts;
+    private int caresPerHeart;
     private int hearts;
     public static bool isHearted;
     public Text text;
@@ -24,7 +24,7 @@ public class LevelController : MonoBehaviour
         hearts = PlayerPrefs.GetInt("heart" + Application.loadedLevel, 0);
         text.text = "" + hearts;
         // Events needed per saved heart grow with the scene index; scene 3 needs 6.
-        herts = Application.loadedLevel * 2;
+        caresPerHeart = Application.loadedLevel * 2;
         heartCounter = 0;
     }
 
@@ -45,7 +45,7 @@ public class LevelController : MonoBehaviour
             // Only one event is consumed per frame.
             isHearted = false;
             print(heartCounter);
-            if (heartCounter == herts)
+            if (heartCounter == caresPerHeart)
             {
                 heartCounter = 0;
                 StartCoroutine(heartshow());
