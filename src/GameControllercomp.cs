@@ -106,9 +106,9 @@ public class GameControllercomp : MonoBehaviour
         StartCoroutine(Wait(UnityEngine.Random.Range(5, 8)));
     }
 
-    IEnumerator Wait(int x)
+    IEnumerator Wait(int seconds)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(seconds);
         // Range(0, 4) yields 0 to 3, matching the four needs.
         need = UnityEngine.Random.Range(0, 4);
         print(need);
