@@ -21,7 +21,7 @@ public class TabSelector : MonoBehaviour {
     {
             // Disables every panel first, so only all[id] stays active.
             shutdown();
-            all[id].gameObject.SetActive(true);
+            all[id].SetActive(true);
     }
 
     void shutdown()

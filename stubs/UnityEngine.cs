@@ -38,7 +38,6 @@ namespace UnityEngine
         }
 
         public bool activeSelf => active;
-        public GameObject gameObject => this;
         public void SetActive(bool value) => Change(ref active, value, value ? "shown" : "hidden");
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
